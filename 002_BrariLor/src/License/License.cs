@@ -130,10 +130,15 @@ namespace BrariLor.License
             return false;
         }
 
-        public static void UpdateSoft(string soft,System.Windows.Window window=null)
+        public static void UpdateSoft(string soft)
         {
             int PID = System.Diagnostics.Process.GetCurrentProcess().Id;
             System.Diagnostics.Process.Start("AutoUpdate.exe", $"{PID} {URL.Download} {soft}");
+        }
+
+        public static void UpdateSoft(string soft,System.Windows.Window window)
+        {
+            UpdateSoft(soft);
             window?.Close();
         }
 
