@@ -26,6 +26,7 @@ namespace Tests
         [Fact]
         public void RegistorLicensesResetAndRemoveManageALicence()
         {
+            Assert.False(API.Registor("admin@example.com", "Unknown"));
             Assert.True(API.Registor("admin@example.com", "Example"));
             var license = API.Licenses("Example").Single(l => l.mailaddress == "admin@example.com");
             Assert.True(API.Reset(license.index));

@@ -1,6 +1,5 @@
 using BrariLor;
 using System.IO;
-using System.Windows.Forms;
 using Xunit;
 
 namespace Tests
@@ -19,7 +18,7 @@ namespace Tests
         public void LicenseFormBehindTheServerStartsAutoUpdate()
         {
             var form = new LicenseForm("Example", "0.9");
-            Application.Run(form);
+            form.Show();
             Assert.True(form.isUpdate);
             LicenseServerFixture.WaitFor(() => server.Log.Contains("/License/download/Example.zip"));
         }
