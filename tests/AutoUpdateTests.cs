@@ -35,7 +35,10 @@ namespace Tests
                 zip.Save(Path.Combine(server.DownloadFolder, "Probe.zip"));
             }
 
-            Process.Start(new ProcessStartInfo(Path.GetFullPath("AutoUpdate.exe"), $"{Process.GetCurrentProcess().Id} {API.URL.Download} Probe") { UseShellExecute = false, WorkingDirectory = folder });
+            // The calling program has exited by the time AutoUpdate unpacks over its folder
+            var caller = Process.Start(new ProcessStartInfo(exe) { UseShellExecute = false, WorkingDirectory = server.DownloadFolder });
+            caller.WaitForExit();
+            Process.Start(new ProcessStartInfo(Path.GetFullPath("AutoUpdate.exe"), $"{caller.Id} {API.URL.Download} Probe") { UseShellExecute = false, WorkingDirectory = folder });
 
             LicenseServerFixture.WaitFor(() => File.Exists(Path.Combine(folder, "started.txt")));
             Assert.Equal("new", File.ReadAllText(Path.Combine(folder, "notes.txt")));

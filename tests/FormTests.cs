@@ -1,4 +1,7 @@
 using BrariLor;
+using Microsoft.CSharp;
+using System.CodeDom.Compiler;
+using System.Diagnostics;
 using System.IO;
 using Xunit;
 
@@ -17,9 +20,11 @@ namespace Tests
         [Fact]
         public void LicenseFormBehindTheServerStartsAutoUpdate()
         {
-            var form = new LicenseForm("Example", "0.9");
-            form.Show();
-            Assert.True(form.isUpdate);
+            // A program of its own: AutoUpdate waits for the program that starts it to exit
+            var compiled = new CSharpCodeProvider().CompileAssemblyFromSource(new CompilerParameters(new[] { "System.dll", "System.Windows.Forms.dll", Path.GetFullPath("BrariLor.dll") }) { GenerateExecutable = true, OutputAssembly = Path.GetFullPath("UpdateHost.exe") },
+                "class UpdateHost { [System.STAThread] static void Main() { new BrariLor.LicenseForm(\"Example\", \"0.9\").Show(); } }");
+            Assert.Empty(compiled.Errors);
+            Process.Start(new ProcessStartInfo(Path.GetFullPath("UpdateHost.exe")) { UseShellExecute = false }).WaitForExit();
             LicenseServerFixture.WaitFor(() => server.Log.Contains("/License/download/Example.zip"));
         }
 

@@ -14,6 +14,13 @@ namespace AutoUpdate
             string siteUrl = args[1];
             string svcFileName = args[2];
             Console.WriteLine("{0} {1} {2}", pid, siteUrl, svcFileName);
+            // Wait for the calling program to exit
+            try
+            {
+                var parent = Process.GetProcessById(pid);
+                while (!parent.HasExited) Thread.Sleep(100);
+            }
+            catch (ArgumentException) { }
             System.Threading.Thread.Sleep(2000);
             // DownloadFile
             WebClient webClient = new WebClient();
